@@ -27,6 +27,7 @@ public class UIControl : MonoBehaviour
         if(CollisionDetector.yinWin && CollisionDetector.yangWin)
         {
             gameWonUI.SetActive(true);
+            GameWon.GameCleared("lumberjack");
             CollisionDetector.yinWin = false;
             CollisionDetector.yangWin = false;
         } 

@@ -95,6 +95,7 @@ public class GameWon : MonoBehaviour
         // Names other than the three known ones mark no game as won, but they are still recorded
         // as currentGame.
         currentGame = gameName;
+        newGameWon = true;
     }
 
     bool CheckGamesCleared() {
