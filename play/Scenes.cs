@@ -158,7 +158,7 @@ public static class Scenes
 
     static void LumberjackScene()
     {
-        var manager = Obj("GameManager");
+        var manager = Obj("LumberjackManager");
         var tutorial = Obj("Tutorial", manager);
         var start = Add<StartGame1>(manager, ("tutorial", tutorial), ("scene1", "LumberjackYin"), ("scene2", "LumberjackYang"), ("sceneBlank", "Blank"));
         Button("Next", Obj("1", tutorial), start.NextButton);

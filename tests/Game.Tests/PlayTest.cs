@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,17 +13,19 @@ using Xunit;
 /// and keeps what the run prints.</summary>
 public abstract class PlayTest
 {
+    /// <summary>The scripts' static fields as they are before any game code has run.</summary>
+    static readonly (FieldInfo field, object value)[] fresh = typeof(Interactor).Assembly.GetTypes()
+        .Where(t => !t.IsDefined(typeof(CompilerGeneratedAttribute)) && !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected readonly StringWriter output = new StringWriter();
 
     protected void Start(string scene)
     {
-        foreach (Type type in typeof(Interactor).Assembly.GetTypes().Where(t => !t.IsDefined(typeof(CompilerGeneratedAttribute)) && !t.ContainsGenericParameters))
+        foreach ((FieldInfo field, object value) in fresh)
         {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-            {
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            }
-            type.TypeInitializer?.Invoke(null, null);
+            field.SetValue(null, value is Array array ? array.Clone() : value is IList list ? Activator.CreateInstance(value.GetType(), list) : value);
         }
         Console.SetOut(output);
         UnityEngine.Random.InitState(7);
