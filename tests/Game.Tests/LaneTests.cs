@@ -1,0 +1,171 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+static class Lanes
+{
+    /// <summary>The key for each row of obstacles that keeps the player in the free lane: Yin's obstacles
+    /// stand at x = -2 or 2, Yang's at 8 or 12.</summary>
+    public static string[] SafeKeys(bool yin) => GameObject.Find(yin ? "YinSpawn" : "YangSpawn").transform.Cast<Transform>()
+        .Where(t => t.name == "Obstacle(Clone)").OrderBy(t => t.position.y)
+        .Select(t => t.position.x < (yin ? 0 : 10) ? (yin ? "D" : "RightArrow") : (yin ? "A" : "LeftArrow")).ToArray();
+
+    public static string Unsafe(string key) => key switch { "A" => "D", "D" => "A", "LeftArrow" => "RightArrow", _ => "LeftArrow" };
+}
+
+public class LaneTests : PlayTest
+{
+    static string[] SafeKeys(bool yin) => Lanes.SafeKeys(yin);
+    static string Unsafe(string key) => Lanes.Unsafe(key);
+
+    [Fact]
+    public void TutorialThenStartAddsBothLanesAndRunsTheTimer()
+    {
+        Start("Lumberjack");
+        Assert.True(Active("LumberjackManager/Tutorial/1"));
+        Assert.False(Active("LumberjackManager/Tutorial/2"));
+        Do("click Next");
+        Assert.True(Active("LumberjackManager/Tutorial/2") && !Active("LumberjackManager/Tutorial/1"));
+        Assert.Contains("\" \"", Show("Timer"));
+        Do("click Start");
+        Assert.True(StartGame1.gameStarted);
+        Assert.True(Active("Yin") && Active("Yang") && !Active("LumberjackManager/Tutorial"));
+        Do("wait 1");
+        Assert.Contains("\"00:58\"", Show("Timer"));
+    }
+
+    [Fact]
+    public void EachKeyMovesIntoItsLaneAndAHitStopsBothPlayers()
+    {
+        Start("Lumberjack");
+        Do("click Next", "click Start");
+        string[] yin = SafeKeys(true), yang = SafeKeys(false);
+        foreach (string key in yin.Take(2))
+        {
+            Do("press " + key);
+            Assert.Equal(key == "A" ? -2 : 2, GameObject.Find("Yin").transform.position.x);
+            Assert.Equal(key == "A" ? "yinRight" : "yinLeft", Get<SpriteRenderer>("Yin").sprite.name);
+        }
+        Assert.Equal(-6, GameObject.Find("YinSpawn").transform.position.y);
+        Assert.Equal(2, Spawner.counter);
+        Do("press " + yang[0]);
+        Assert.Equal(yang[0] == "LeftArrow" ? 8 : 12, GameObject.Find("Yang").transform.position.x);
+        Assert.Equal(1, Spawner1.counter);
+
+        Start("Lumberjack");
+        Do("click Next", "click Start");
+        Do("press " + Unsafe(SafeKeys(true)[0]));
+        Assert.True(CollisionDetector.collided && Active("YinGameOver"));
+        Do("press " + SafeKeys(false)[0], "press A");
+        Assert.Equal(12, GameObject.Find("Yang").transform.position.x);
+        Assert.Equal(0, Spawner1.counter);
+        Assert.Equal(1, Spawner.counter);
+    }
+
+    [Fact]
+    public void BothReachingTheirBarsWinsAndGameWonBringsTheRoomsBack()
+    {
+        Start("Lumberjack");
+        Do("click Next", "click Start");
+        Do("press " + string.Join(" ", SafeKeys(true)));
+        Assert.True(CollisionDetector.yinWin && !CollisionDetector.collided);
+        Assert.False(Active("GameWon"));
+        Do("press " + string.Join(" ", SafeKeys(false)));
+        Assert.True(Active("GameWon"));
+
+        Start("MergeScene");
+        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
+        Do("click Next", "click Start");
+        Do("press " + string.Join(" ", SafeKeys(true).Concat(SafeKeys(false))));
+        Assert.True(GameWon.gamesWon[0]);
+        Assert.Contains("Unloaded scene LumberjackYang", Printed);
+        Assert.True(Active("YinRoom") && Active("YangRoom") && Active("Canvas"));
+        Assert.False(Active("LumberjackManager") || Active("YinLane"));
+    }
+
+    [Fact]
+    public void TimeRunningOutEndsTheGameInRed()
+    {
+        Start("Lumberjack");
+        Do("click Next", "click Start", "wait 59");
+        Assert.False(Active("GameOver"));
+        Do("wait 1.5");
+        Assert.True(Active("GameOver") && CollisionDetector.collided);
+        Assert.Equal(Color.red, Get<TMP_Text>("Timer").color);
+        Do("click Retry");
+        Assert.True(Energy.gameLost[0] && !Energy.gameLost[1]);
+        Assert.False(StartGame1.gameStarted);
+    }
+
+    [Fact]
+    public void RetryReloadsAndUsesAnEnergyPointUntilNoneIsLeft()
+    {
+        Start("Lumberjack");
+        for (int retry = 1; retry <= 3; retry++)
+        {
+            Do("click Next", "click Start");
+            Do("press " + Unsafe(SafeKeys(true)[0]), "click YinRetry");
+            Assert.Equal(retry + 1, Printed.Split("Loaded scene Lumberjack" + System.Environment.NewLine).Length - 1);
+            Assert.Equal(new[] { true, retry > 1 }, Energy.gameLost);
+        }
+        Assert.Contains("no energy", Printed);
+    }
+}
+
+public class ShowcaseTests : PlayTest
+{
+    /// <summary>Each player survives its given number of steps, then runs into its next obstacle.</summary>
+    void Play(int yinSteps, int yangSteps)
+    {
+        Start("Showcase");
+        string[] yin = Keys(true), yang = Keys(false);
+        Do("press " + string.Join(" ", yin.Take(yinSteps)) + " " + Flip(yin[yinSteps]));
+        Do("press " + string.Join(" ", yang.Take(yangSteps)) + " " + Flip(yang[yangSteps]));
+    }
+
+    static string[] Keys(bool yin) => Lanes.SafeKeys(yin);
+    static string Flip(string key) => Lanes.Unsafe(key);
+
+    [Fact]
+    public void AHitStopsOnlyThatPlayerAndShowsItsSteps()
+    {
+        Start("Showcase");
+        string[] yin = Keys(true);
+        Do("press " + yin[0] + " " + yin[1] + " " + Flip(yin[2]));
+        Assert.True(CollisionDetector1.yincollided && !CollisionDetector1.yangcollided);
+        Assert.Contains("\"3\"", Show("YinScore"));
+        Do("press " + yin[2]);
+        Assert.Equal(3, Spawner.counter);
+        Do("press " + Keys(false)[0]);
+        Assert.Equal(1, Spawner1.counter);
+        Assert.False(Active("Result"));
+    }
+
+    [Fact]
+    public void MoreStepsWinsAndEqualStepsDraw()
+    {
+        Play(4, 2);
+        Assert.Contains("\"Yin Won\"", Show("Winner"));
+        Assert.False(Active("GameOver"));
+        Play(1, 3);
+        Assert.Contains("\"Yang Won\"", Show("Winner"));
+        Play(2, 2);
+        Assert.Contains("\"It's a Draw\"", Show("Winner"));
+    }
+
+    [Fact]
+    public void RetryUsesEnergyAndClearsTheRoundUntilNoneIsLeft()
+    {
+        Start("Showcase");
+        for (int retry = 1; retry <= 3; retry++)
+        {
+            Do("press " + Keys(true)[0] + " " + Flip(Keys(true)[1]), "click Retry");
+            Assert.Equal(System.Math.Min(retry, 2) + 1, Printed.Split("Loaded scene Showcase").Length - 1);
+            Assert.Equal(retry < 3, !CollisionDetector1.yincollided && Spawner.counter == 0);
+        }
+        Assert.Equal(new[] { true, true }, Energy.gameLost);
+        Assert.Contains("no energy", Printed);
+    }
+}
