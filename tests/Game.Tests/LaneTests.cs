@@ -17,8 +17,6 @@ static class Lanes
 
 public class LaneTests : PlayTest
 {
-    static string[] SafeKeys(bool yin) => Lanes.SafeKeys(yin);
-    static string Unsafe(string key) => Lanes.Unsafe(key);
 
     [Fact]
     public void TutorialThenStartAddsBothLanesAndRunsTheTimer()
@@ -41,7 +39,7 @@ public class LaneTests : PlayTest
     {
         Start("Lumberjack");
         Do("click Next", "click Start");
-        string[] yin = SafeKeys(true), yang = SafeKeys(false);
+        string[] yin = Lanes.SafeKeys(true), yang = Lanes.SafeKeys(false);
         foreach (string key in yin.Take(2))
         {
             Do("press " + key);
@@ -56,9 +54,9 @@ public class LaneTests : PlayTest
 
         Start("Lumberjack");
         Do("click Next", "click Start");
-        Do("press " + Unsafe(SafeKeys(true)[0]));
+        Do("press " + Lanes.Unsafe(Lanes.SafeKeys(true)[0]));
         Assert.True(CollisionDetector.collided && Active("YinGameOver"));
-        Do("press " + SafeKeys(false)[0], "press A");
+        Do("press " + Lanes.SafeKeys(false)[0], "press A");
         Assert.Equal(12, GameObject.Find("Yang").transform.position.x);
         Assert.Equal(0, Spawner1.counter);
         Assert.Equal(1, Spawner.counter);
@@ -69,16 +67,16 @@ public class LaneTests : PlayTest
     {
         Start("Lumberjack");
         Do("click Next", "click Start");
-        Do("press " + string.Join(" ", SafeKeys(true)));
+        Do("press " + string.Join(" ", Lanes.SafeKeys(true)));
         Assert.True(CollisionDetector.yinWin && !CollisionDetector.collided);
         Assert.False(Active("GameWon"));
-        Do("press " + string.Join(" ", SafeKeys(false)));
+        Do("press " + string.Join(" ", Lanes.SafeKeys(false)));
         Assert.True(Active("GameWon"));
 
         Start("MergeScene");
         Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
         Do("click Next", "click Start");
-        Do("press " + string.Join(" ", SafeKeys(true).Concat(SafeKeys(false))));
+        Do("press " + string.Join(" ", Lanes.SafeKeys(true).Concat(Lanes.SafeKeys(false))));
         Assert.True(GameWon.gamesWon[0]);
         Assert.Contains("Unloaded scene LumberjackYang", Printed);
         Assert.True(Active("YinRoom") && Active("YangRoom") && Active("Canvas"));
@@ -106,7 +104,7 @@ public class LaneTests : PlayTest
         for (int retry = 1; retry <= 3; retry++)
         {
             Do("click Next", "click Start");
-            Do("press " + Unsafe(SafeKeys(true)[0]), "click YinRetry");
+            Do("press " + Lanes.Unsafe(Lanes.SafeKeys(true)[0]), "click YinRetry");
             Assert.Equal(retry + 1, Printed.Split("Loaded scene Lumberjack" + System.Environment.NewLine).Length - 1);
             Assert.Equal(new[] { true, retry > 1 }, Energy.gameLost);
         }
@@ -120,25 +118,23 @@ public class ShowcaseTests : PlayTest
     void Play(int yinSteps, int yangSteps)
     {
         Start("Showcase");
-        string[] yin = Keys(true), yang = Keys(false);
-        Do("press " + string.Join(" ", yin.Take(yinSteps)) + " " + Flip(yin[yinSteps]));
-        Do("press " + string.Join(" ", yang.Take(yangSteps)) + " " + Flip(yang[yangSteps]));
+        string[] yin = Lanes.SafeKeys(true), yang = Lanes.SafeKeys(false);
+        Do("press " + string.Join(" ", yin.Take(yinSteps)) + " " + Lanes.Unsafe(yin[yinSteps]));
+        Do("press " + string.Join(" ", yang.Take(yangSteps)) + " " + Lanes.Unsafe(yang[yangSteps]));
     }
 
-    static string[] Keys(bool yin) => Lanes.SafeKeys(yin);
-    static string Flip(string key) => Lanes.Unsafe(key);
 
     [Fact]
     public void AHitStopsOnlyThatPlayerAndShowsItsSteps()
     {
         Start("Showcase");
-        string[] yin = Keys(true);
-        Do("press " + yin[0] + " " + yin[1] + " " + Flip(yin[2]));
+        string[] yin = Lanes.SafeKeys(true);
+        Do("press " + yin[0] + " " + yin[1] + " " + Lanes.Unsafe(yin[2]));
         Assert.True(CollisionDetector1.yincollided && !CollisionDetector1.yangcollided);
         Assert.Contains("\"3\"", Show("YinScore"));
         Do("press " + yin[2]);
         Assert.Equal(3, Spawner.counter);
-        Do("press " + Keys(false)[0]);
+        Do("press " + Lanes.SafeKeys(false)[0]);
         Assert.Equal(1, Spawner1.counter);
         Assert.False(Active("Result"));
     }
@@ -161,7 +157,7 @@ public class ShowcaseTests : PlayTest
         Start("Showcase");
         for (int retry = 1; retry <= 3; retry++)
         {
-            Do("press " + Keys(true)[0] + " " + Flip(Keys(true)[1]), "click Retry");
+            Do("press " + Lanes.SafeKeys(true)[0] + " " + Lanes.Unsafe(Lanes.SafeKeys(true)[1]), "click Retry");
             Assert.Equal(System.Math.Min(retry, 2) + 1, Printed.Split("Loaded scene Showcase").Length - 1);
             Assert.Equal(retry < 3, !CollisionDetector1.yincollided && Spawner.counter == 0);
         }
