@@ -65,6 +65,8 @@ public class RoomTests : PlayTest
         Do("move Yang Father", "press Return");
         Assert.True(Active("YangNotice"));
         Assert.All(BagSelectorYang.unlockReqMet, Assert.True);
+        Do("move Yang YangDoor", "press Return");
+        Assert.True(Active("YangDoorLocked") && Active("YangWait"));
 
         PickUpBoth();
         Do("press R K");
