@@ -84,6 +84,23 @@ public class LaneTests : PlayTest
     }
 
     [Fact]
+    public void ClearingMahjongThenTheLumberjackLoadsTheNextScene()
+    {
+        Start("MergeScene");
+        Do("move Yin YinRoom/Mahjong Memory", "press F", "move Yang YangRoom/Mahjong Memory", "press Return");
+        Assert.Equal("Mahjong", UnlockRoom.gamePlaying);
+        Assert.False(Active("YinRoom") || Active("Canvas"));
+        GameWon.GameCleared("mahjong");
+        Do("wait 0.1");
+        Assert.Contains("Unloaded scene Mahjong", Printed);
+        Assert.True(Active("YinRoom") && Active("YangRoom") && Active("Canvas"));
+        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
+        Do("click Next", "click Start");
+        Do("press " + string.Join(" ", Lanes.SafeKeys(true).Concat(Lanes.SafeKeys(false))));
+        Assert.Equal("Puzzle", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void TimeRunningOutEndsTheGameInRed()
     {
         Start("Lumberjack");
