@@ -17,6 +17,13 @@ static class Lanes
 
 public class LaneTests : PlayTest
 {
+    /// <summary>Both players start the lane game in the rooms and both reach their bars.</summary>
+    static void WinTheLumberjackFromTheRooms()
+    {
+        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
+        Do("click Next", "click Start");
+        Do("press " + string.Join(" ", Lanes.SafeKeys(true).Concat(Lanes.SafeKeys(false))));
+    }
 
     [Fact]
     public void TutorialThenStartAddsBothLanesAndRunsTheTimer()
@@ -74,9 +81,7 @@ public class LaneTests : PlayTest
         Assert.True(Active("GameWon"));
 
         Start("MergeScene");
-        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
-        Do("click Next", "click Start");
-        Do("press " + string.Join(" ", Lanes.SafeKeys(true).Concat(Lanes.SafeKeys(false))));
+        WinTheLumberjackFromTheRooms();
         Assert.True(GameWon.gamesWon[0]);
         Assert.Contains("Unloaded scene LumberjackYang", Printed);
         Assert.True(Active("YinRoom") && Active("YangRoom") && Active("Canvas"));
@@ -94,9 +99,7 @@ public class LaneTests : PlayTest
         Do("wait 0.1");
         Assert.Contains("Unloaded scene Mahjong", Printed);
         Assert.True(Active("YinRoom") && Active("YangRoom") && Active("Canvas"));
-        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
-        Do("click Next", "click Start");
-        Do("press " + string.Join(" ", Lanes.SafeKeys(true).Concat(Lanes.SafeKeys(false))));
+        WinTheLumberjackFromTheRooms();
         Assert.Equal("Puzzle", SceneManager.GetActiveScene().name);
     }
 
@@ -139,7 +142,6 @@ public class ShowcaseTests : PlayTest
         Do("press " + string.Join(" ", yin.Take(yinSteps)) + " " + Lanes.Unsafe(yin[yinSteps]));
         Do("press " + string.Join(" ", yang.Take(yangSteps)) + " " + Lanes.Unsafe(yang[yangSteps]));
     }
-
 
     [Fact]
     public void AHitStopsOnlyThatPlayerAndShowsItsSteps()
