@@ -106,7 +106,7 @@ public static class Scenes
         Add<BagSelectorYin>(canvas, Bag("Yin", bag, "teapot", KeyCode.Q, KeyCode.E, KeyCode.R));
         Add<BagSelectorYang>(canvas, Bag("Yang", bag, "lantern", KeyCode.J, KeyCode.L, KeyCode.K));
         var inventory = Obj("Inventory", canvas, active: false);
-        Add<OpenInventory>(inventory, ("activeGameObject", inventory));
+        Add<OpenInventory>(canvas, ("activeGameObject", inventory));
     }
 
     static (string, object)[] Bag(string side, GameObject bag, string required, KeyCode left, KeyCode right, KeyCode confirm)
@@ -190,7 +190,7 @@ public static class Scenes
 
     /// <summary>One player's lane. Obstacles spawn at x = -2 or 2 (Yang: 8 or 12) every 3 units up from y = 0,
     /// so the lanes' parent stands at x = 2 (12) and the character at y = 0 meets one row per key.
-    /// The win bar at x = -5 is wide enough to reach both lanes of either player.</summary>
+    /// Each win bar stands 5 left of its lanes' middle (x = -5, Yang: 5) and is wide enough to reach both of them.</summary>
     static Component Lane(bool yin, bool versus, GameObject gameOver, GameObject gameWon)
     {
         string side = yin ? "Yin" : "Yang";
@@ -199,7 +199,7 @@ public static class Scenes
         Box(obstacle);
         Obj("Sprite", obstacle).AddComponent<SpriteRenderer>();
         var bar = Obj("WinBar", prefabs, tag: "MG1WinBar");
-        Box(bar).size = new Vector3(40, 3, 1);
+        Box(bar).size = new Vector3(16, 3, 1);
         var spawn = Obj(side + "Spawn", x: yin ? 0 : 10);
         var spawning = new (string, object)[] { ("obstacle", obstacle), ("winBar", bar), ("obsSprite", Art<Sprite>("log")) };
         Component spawner = yin ? Add<Spawner>(spawn, spawning) : Add<Spawner1>(spawn, spawning);

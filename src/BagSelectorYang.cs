@@ -137,6 +137,7 @@ public class BagSelectorYang : MonoBehaviour
                 tradeObjSprite.sprite = selectedObj.transform.Find("ItemIcon").gameObject.GetComponent<Image>().sprite;
                 tradeObjText.text = selectedObj.transform.Find("ItemName").gameObject.GetComponent<Text>().text;
                 trading = true;
+                Destroy(cfmTradeObj);
                 // Instantiate copies the trade panel as it looks now. BagSelectorYin hands this
                 // copy to its own bag.
                 cfmTradeObj = Instantiate(tradeObj);
@@ -157,6 +158,7 @@ public class BagSelectorYang : MonoBehaviour
         tradeObjText.text = "Item";
         print("items swapped Yang");
         tradeCfmed = false;
+        Destroy(cfmTradeObj);
         cfmTradeObj = null;
     }
 

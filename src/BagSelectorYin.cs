@@ -170,6 +170,7 @@ public class BagSelectorYin : MonoBehaviour
         tradeObjSprite.sprite = null;
         tradeObjText.text = "Item";
         print("items swapped");
+        Destroy(cfmTradeObj);
         cfmTradeObj = null;
         
     }

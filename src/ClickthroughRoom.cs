@@ -77,15 +77,15 @@ public class ClickthroughRoom : MonoBehaviour
         BigPosition = new Vector3(0f, 0f, 0f);
     }
     void PlayText(string[] text1, string[] text2, int i) {
-            PlayDialogue1(text1[i]);
-            PlayDialogue2(text2[i]);
+            if (i < text1.Length) PlayDialogue1(text1[i]);
+            if (i < text2.Length) PlayDialogue2(text2[i]);
     }
 
     Coroutine typeRoutine;
+    Coroutine typeRoutine2;
 
     void PlayDialogue1(string message) {
-        // Only PlayDialogue1 stops the previous coroutine. PlayDialogue2 overwrites typeRoutine,
-        // so the reference to the first coroutine is lost.
+        // Each box stops its own previous coroutine, so only one animation types into it.
         this.EnsureCoroutineStopped(ref typeRoutine);
         dialogueVertexAnimator1.textAnimating = false;
 
@@ -97,11 +97,12 @@ public class ClickthroughRoom : MonoBehaviour
 
     
     void PlayDialogue2(string message) {
+        this.EnsureCoroutineStopped(ref typeRoutine2);
         dialogueVertexAnimator2.textAnimating = false;
 
         var dialogueDisplayInformation = DialogueUtility.ProcessInputString(message, out string totalMessage);
 
-        typeRoutine = StartCoroutine(dialogueVertexAnimator2.AnimateTextIn(dialogueDisplayInformation, totalMessage, typingClip));
+        typeRoutine2 = StartCoroutine(dialogueVertexAnimator2.AnimateTextIn(dialogueDisplayInformation, totalMessage, typingClip));
 
     }
 
@@ -119,30 +120,27 @@ public class ClickthroughRoom : MonoBehaviour
         string[] strlist1 = myTxt1.Split(spearator);
         string myTxt2 = room2Text.ToString();
         string[] strlist2 = myTxt2.Split(spearator);
-        Debug.Log(strlist1[count]);
+        // A script that has run out of lines leaves its box as it is.
+        bool more1 = count < strlist1.Length;
+        bool more2 = count < strlist2.Length;
+        if (more1) Debug.Log(strlist1[count]);
         Debug.Log(count);
-        Debug.Log(strlist2[count]);
+        if (more2) Debug.Log(strlist2[count]);
         
         // The same line is started twice, once through PlayText and once directly. The restart
-        // stops the first coroutine for box 1 only.
+        // stops each box's first coroutine.
         PlayText(strlist1, strlist2, count);
-        PlayDialogue1(strlist1[count]);
-        PlayDialogue2(strlist2[count]);
+        if (more1) PlayDialogue1(strlist1[count]);
+        if (more2) PlayDialogue2(strlist2[count]);
         
         count++;
         // The scene ends only when both scripts are exhausted. If one script is longer, the
-        // branches below advance and play it alone, so count can move by two in one click.
+        // clicks after the shorter one ends play it alone.
         if (count >= strlist1.Length && count >= strlist2.Length) {
             Debug.Log("End");
             Destroy(playDialogue1Button.gameObject);
             SceneManager.LoadScene(nextSceneName);
             return;
-        } else if (count >= strlist1.Length && count < strlist2.Length) {
-            PlayDialogue2(strlist2[count]);
-            count++;
-        } else if (count < strlist1.Length && count >= strlist2.Length) {
-            PlayDialogue1(strlist1[count]);
-            count++;
         }
         
         // Every non-matching entry resets the speaker to the other character. The result therefore

@@ -100,7 +100,7 @@ public class CollisionDetector : MonoBehaviour
     /// third finds none left.
     /// </summary>
     void EnergyLevel(){
-    if(Energy.gameLost[1] == false && Energy.gameLost[0] == false){
+    if(Energy.gameLost[0] == false){
             Energy.gameLost[0] = true;
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
         } else if(Energy.gameLost[0] == true && Energy.gameLost[1] == false){
@@ -110,8 +110,7 @@ public class CollisionDetector : MonoBehaviour
         } else if(Energy.gameLost[0] == true && Energy.gameLost[1] == true){
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
             Debug.Log("no energy");
-            // Called without StartCoroutine, so no wait takes place.
-            WaitSec(10);
+            StartCoroutine(WaitSec(10));
         }
     }
 

@@ -102,16 +102,16 @@ public class CollisionDetector1 : MonoBehaviour
             Spawner1.counter = 0;
         } else
         {
-            WaitSec(2);
+            StartCoroutine(WaitSec(2));
         } 
     }
 
     /// <summary>
     /// Returns true and uses a slot while one is free, for example (false,false) becomes
-    /// (true,false).
+    /// (true,false) and (false,true) becomes (true,true).
     /// </summary>
     public bool EnergyLevel(){
-    if(Energy.gameLost[1] == false && Energy.gameLost[0] == false){
+    if(Energy.gameLost[0] == false){
             Energy.gameLost[0] = true;
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
             return true;
@@ -123,10 +123,9 @@ public class CollisionDetector1 : MonoBehaviour
         } else if(Energy.gameLost[0] == true && Energy.gameLost[1] == true){
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
             Debug.Log("no energy");
-            WaitSec(10);
+            StartCoroutine(WaitSec(10));
             return false;
         }
-        // Reached only if slot 1 is set while slot 0 is not.
         Debug.Log("energy error");
         return false;
     }

@@ -167,12 +167,10 @@ public class Interactor : MonoBehaviour
     }
 
     public bool EnergyLevel() {
-        // Index 1 lost alone is not covered by the earlier cases and falls through to the error
-        // branch, because points are lost in the order 1 and then 0.
         if (!Energy.gameLost[1] && !Energy.gameLost[0]) { //if 2 bars
             return true;
         }
-        else if (Energy.gameLost[0] && !Energy.gameLost[1]) { //if 1 bar
+        else if (Energy.gameLost[0] != Energy.gameLost[1]) { //if 1 bar
             return true;
         }
         else if (Energy.gameLost[0] && Energy.gameLost[1]) { //if no bar

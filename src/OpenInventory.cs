@@ -11,12 +11,12 @@ public class OpenInventory : MonoBehaviour
    public void ActivateObject(){
        if(activeGameObject.activeSelf == false){
            if(Input.GetKeyDown("b")){
-               gameObject.SetActive(true);
+               activeGameObject.SetActive(true);
            }    
        }
        else{
            if(Input.GetKeyDown("b")){
-               gameObject.SetActive(false);
+               activeGameObject.SetActive(false);
 
            }  
        }

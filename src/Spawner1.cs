@@ -24,7 +24,7 @@ void Start()
         GameObject wb = Instantiate(winBar, transform.position, transform.rotation);
         wb.transform.parent = this.transform;
 
-        wb.transform.position = new Vector3 (-5, -y, 0);
+        wb.transform.position = new Vector3 (-5 + 10, -y, 0);
     }
 
     // Update is called once per frame

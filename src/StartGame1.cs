@@ -52,7 +52,7 @@ public class StartGame1 : MonoBehaviour
     /// Same slot rule as the detectors: two retries, then false once both are used.
     /// </summary>
     public bool EnergyLevel(){
-    if(Energy.gameLost[1] == false && Energy.gameLost[0] == false){
+    if(Energy.gameLost[0] == false){
             Energy.gameLost[0] = true;
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
             return true;

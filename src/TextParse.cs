@@ -78,10 +78,11 @@ public class TextParse : MonoBehaviour
             count=1;
         }
 
-        // Adds new listeners on every frame the button stays active, so one click can run PlayText
-        // several times.
+        // Replaces the listeners on every frame the button stays active, so one click runs PlayText
+        // once.
         if (nextDialogueButton.gameObject.activeInHierarchy == true)
         {
+            nextDialogueButton.onClick.RemoveAllListeners();
             nextDialogueButton.onClick.AddListener(() => { PlayText(strValues, 1); textBox.font = englishFont; });
             nextDialogueButton.onClick.AddListener(() => { nextDialogueButton.gameObject.SetActive(false); count=2;});
         }
@@ -90,6 +91,7 @@ public class TextParse : MonoBehaviour
         if (count != 0 && count != 1)
         {
             playDialogue2Button.gameObject.SetActive(true); 
+            playDialogue2Button.onClick.RemoveAllListeners();
             // The lambda reads count when it runs, so it plays whatever index count holds then;
             // that index must exist in strValues.
             playDialogue2Button.onClick.AddListener(() => { PlayText(strValues, count); });

@@ -37,7 +37,8 @@ public class UIControl : MonoBehaviour
         {
             if(remainingTime > 0){
                 remainingTime -= Time.deltaTime;
-            } else if (remainingTime < 0){
+            }
+            if (remainingTime <= 0){
                 remainingTime = 0;
                 gameOverUI.SetActive(true);
                 CollisionDetector.collided = true;
@@ -60,7 +61,7 @@ public class UIControl : MonoBehaviour
     }
 
     void EnergyLevel(){
-    if(Energy.gameLost[1] == false && Energy.gameLost[0] == false){
+    if(Energy.gameLost[0] == false){
             Energy.gameLost[0] = true;
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
         } else if(Energy.gameLost[0] == true && Energy.gameLost[1] == false){
@@ -70,8 +71,7 @@ public class UIControl : MonoBehaviour
         } else if(Energy.gameLost[0] == true && Energy.gameLost[1] == true){
             Debug.Log(Energy.gameLost[0].ToString() + ", " + Energy.gameLost[1].ToString());
             Debug.Log("no energy");
-            // Called without StartCoroutine, so nothing waits here.
-            WaitSec(10);
+            StartCoroutine(WaitSec(10));
         }
     }
 

@@ -208,13 +208,12 @@ public class UnlockRoom : MonoBehaviour
     }
 
     /// <summary>
-    /// Energy remains unless both gameLost flags are set; the state with only gameLost[1] set is
-    /// reported as an error and counts as no energy.
+    /// Energy remains unless both gameLost flags are set.
     /// </summary>
     public bool EnergyLevel(){
         if (Energy.gameLost[1] == false && Energy.gameLost[0] == false){
             return true;
-        }else if (Energy.gameLost[0] == true && Energy.gameLost[1] == false){
+        }else if (Energy.gameLost[0] != Energy.gameLost[1]){
             return true;
         }else if (Energy.gameLost[0] == true && Energy.gameLost[1]){
             Debug.Log("no energy");

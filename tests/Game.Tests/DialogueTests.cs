@@ -93,6 +93,17 @@ public class DialogueTests : PlayTest
         Assert.False(Active("Brother") || Active("Father"));
         Do("press Space");
         Assert.Equal("MergeScene", SceneManager.GetActiveScene().name);
+
+        Start("Dialogue");
+        Get<ClickthroughRoom>("Room").room1Text = new TextAsset("One;Two");
+        Get<ClickthroughRoom>("Room").room2Text = new TextAsset("Uno;Dos;Tres;Cuatro");
+        Do("press Space", "press Space", "wait 1");
+        Assert.Contains("\"Dos\"", Show("YangText"));
+        Do("press Space", "wait 1");
+        Assert.Contains("\"Two\"", Show("YinText"));
+        Assert.Contains("\"Tres\"", Show("YangText"));
+        Do("press Space");
+        Assert.Equal("MergeScene", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

@@ -74,6 +74,7 @@ public class LaneTests : PlayTest
     {
         Start("Lumberjack");
         Do("click Next", "click Start");
+        Assert.Equal(5, GameObject.Find("YangSpawn").transform.Find("WinBar(Clone)").position.x);
         Do("press " + string.Join(" ", Lanes.SafeKeys(true)));
         Assert.True(CollisionDetector.yinWin && !CollisionDetector.collided);
         Assert.False(Active("GameWon"));
@@ -115,6 +116,10 @@ public class LaneTests : PlayTest
         Do("click Retry");
         Assert.True(Energy.gameLost[0] && !Energy.gameLost[1]);
         Assert.False(StartGame1.gameStarted);
+        Energy.gameLost[0] = false;
+        Energy.gameLost[1] = true;
+        Do("click Next", "click Start", "wait 61", "click Retry");
+        Assert.Equal(new[] { true, true }, Energy.gameLost);
     }
 
     [Fact]
@@ -129,6 +134,12 @@ public class LaneTests : PlayTest
             Assert.Equal(new[] { true, retry > 1 }, Energy.gameLost);
         }
         Assert.Contains("no energy", Printed);
+
+        Start("Lumberjack");
+        Energy.gameLost[1] = true;
+        Do("click Next", "click Start");
+        Do("press " + Lanes.Unsafe(Lanes.SafeKeys(true)[0]), "click YinRetry");
+        Assert.Equal(new[] { true, true }, Energy.gameLost);
     }
 }
 
@@ -182,5 +193,11 @@ public class ShowcaseTests : PlayTest
         }
         Assert.Equal(new[] { true, true }, Energy.gameLost);
         Assert.Contains("no energy", Printed);
+
+        Start("Showcase");
+        Energy.gameLost[1] = true;
+        Do("press " + Lanes.Unsafe(Lanes.SafeKeys(true)[0]), "click Retry");
+        Assert.Equal(new[] { true, true }, Energy.gameLost);
+        Assert.False(CollisionDetector1.yincollided);
     }
 }

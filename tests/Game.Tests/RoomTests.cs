@@ -105,6 +105,11 @@ public class RoomTests : PlayTest
         Do("move Yang YangRoom/Mahjong Memory", "press Return", "press F");
         Assert.False(InteractorYang.mahjongStart);
         Assert.True(Active("YangRoom"));
+
+        Start("MergeScene");
+        Energy.gameLost[1] = true;
+        Do("move Yin YinRoom/Avoid the Obstacles", "press F", "move Yang YangRoom/Avoid the Obstacles", "press Return");
+        Assert.Equal("Lumberjack", UnlockRoom.gamePlaying);
     }
 
     [Fact]
@@ -162,10 +167,9 @@ public class RoomTests : PlayTest
     public void InventoryCalledEveryFrameTogglesOnB()
     {
         Start("MergeScene");
-        var inventory = Object.FindObjectsOfType<Transform>().First(t => t.name == "Canvas").Find("Inventory").GetComponent<OpenInventory>();
-        new GameObject("Caller").AddComponent<InventoryCaller>().inventory = inventory;
+        new GameObject("Caller").AddComponent<InventoryCaller>().inventory = Get<OpenInventory>("Canvas");
         Do("press B");
-        Assert.True(Active("Inventory"));
+        Assert.True(Active("Inventory") && Active("Canvas"));
         Do("press B");
         Assert.False(Active("Inventory"));
     }
